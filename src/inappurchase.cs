@@ -400,6 +400,7 @@ public class inappurchase : MonoBehaviour {
 	
 	public void playlevel(){
 		Play_ButtonClickSound ();
+		PlayerPrefs.SetString ("SelectedPlayerCar", Cars [count].name);
 		Application.LoadLevel ("LevelSelect");}
 
 }
