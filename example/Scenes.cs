@@ -157,10 +157,11 @@ public static class Scenes
 		warning.SetActive(false);
 		var info = Add<Text>("ItemInfo", null);
 		var pos = Obj("pos");
+		pos.transform.position = new Vector3(0, 1, -5);
 		var playerPos = Obj("PlayerPos");
 		playerPos.transform.position = new Vector3(50, 0, -50);
 		var target = Obj("target");
-		target.transform.position = new Vector3(0, 0, 10);
+		target.transform.position = new Vector3(0, 1, 10);
 		var cross = Obj("cross", null, false);
 		var cars = new GameObject[2];
 		for (int i = 0; i < cars.Length; i++)
