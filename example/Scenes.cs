@@ -50,7 +50,8 @@ public static class Scenes
 		var root = shop.gameObject;
 		root.AddComponent<AudioSource>();
 		shop.sound_touch = new AudioClip();
-		shop.Cars = Many("Cars", 2, null);
+		// Named after the keys their purchases are saved under, which isItemPurchased reads by name.
+		shop.Cars = new[] { Obj("car0"), Obj("car1") };
 		shop.maincanvas = Obj("maincanvas", root);
 		shop.buycar = Obj("buycar", root, false);
 		shop.notEnoughscr = Obj("notEnoughscr", root, false);
@@ -166,7 +167,7 @@ public static class Scenes
 		var cars = new GameObject[2];
 		for (int i = 0; i < cars.Length; i++)
 		{
-			cars[i] = Obj("Cars[" + i + "]");
+			cars[i] = Obj("car" + i);
 			cars[i].AddComponent<Rigidbody>();
 			cars[i].AddComponent<BoxCollider>();
 			var controller = cars[i].AddComponent<GameController>();

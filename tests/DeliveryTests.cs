@@ -16,21 +16,21 @@ public class DeliveryTests : GameTest
 		Play(ToLevel("Delivery 3"));
 		Assert.True(Active("Parkings[5]") && Active("Civilians[5]"));
 		Assert.Equal(1, Engine.Objects.Count(go => go.name.StartsWith("Parkings[") && go.activeSelf));
-		Assert.Equal(new Vector3(0, 0, 0), Obj("Cars[0]").transform.position);
+		Assert.Equal(new Vector3(0, 0, 0), Obj("car0").transform.position);
 		Play(ToLevel("Delivery 9"));
 		Assert.True(Active("Parkings[8]"));
-		Assert.Equal(Obj("PlayerPos").transform.position, Obj("Cars[0]").transform.position);
+		Assert.Equal(Obj("PlayerPos").transform.position, Obj("car0").transform.position);
 	}
 
 	[Fact]
 	public void A_parking_takes_the_cargo_and_opens_the_next_one()
 	{
-		Play(ToLevel("Delivery 3", "touch Cars[0] Parkings[5]"));
+		Play(ToLevel("Delivery 3", "touch car0 Parkings[5]"));
 		Assert.True(Get<AudioSource>("audio").isPlaying);
-		Assert.Equal(RigidbodyConstraints.FreezeAll, Get<Rigidbody>("Cars[0]").constraints);
+		Assert.Equal(RigidbodyConstraints.FreezeAll, Get<Rigidbody>("car0").constraints);
 		Assert.Equal(RigidbodyConstraints.FreezeAll, Get<Rigidbody>("trailer").constraints);
-		Assert.Equal(Obj("pos").transform.position, Cargo("Cars[0]").transform.position);
-		Assert.True(Cargo("Cars[0]").GetComponent<GoodsEnabled>().enabled);
+		Assert.Equal(Obj("pos").transform.position, Cargo("car0").transform.position);
+		Assert.True(Cargo("car0").GetComponent<GoodsEnabled>().enabled);
 		Assert.True(Active("cross"));
 		Assert.False(Active("Parkings[5]") || Obj("Parkings[5]").transform.Cast<Transform>().Single().gameObject.activeSelf);
 		Assert.True(Active("Parkings[6]") && Active("Civilians[6]"));
@@ -40,10 +40,10 @@ public class DeliveryTests : GameTest
 	[Fact]
 	public void A_parking_without_the_cargo_plays_the_wrong_sound_and_releases_the_vehicle()
 	{
-		Play(ToLevel("Delivery 1", "touch Cars[0]/Cars[0] Terrain", "touch Cars[0] Parkings[0]"));
+		Play(ToLevel("Delivery 1", "touch car0/car0 Terrain", "touch car0 Parkings[0]"));
 		Assert.Contains("You Don't have item for sell", Log);
 		Assert.True(Get<AudioSource>("Wrongaudio").isPlaying);
-		Assert.Equal(RigidbodyConstraints.None, Get<Rigidbody>("Cars[0]").constraints);
+		Assert.Equal(RigidbodyConstraints.None, Get<Rigidbody>("car0").constraints);
 		Assert.Equal(RigidbodyConstraints.None, Get<Rigidbody>("trailer").constraints);
 		Assert.True(Active("Parkings[1]"));
 	}
@@ -51,7 +51,7 @@ public class DeliveryTests : GameTest
 	[Fact]
 	public void The_route_wraps_after_the_last_parking()
 	{
-		Play(ToLevel("Delivery 12", "touch Cars[0] Parkings[11]"));
+		Play(ToLevel("Delivery 12", "touch car0 Parkings[11]"));
 		Assert.True(Active("Parkings[0]") && Active("Civilians[0]"));
 		Assert.False(Active("Parkings[11]"));
 	}
@@ -59,49 +59,48 @@ public class DeliveryTests : GameTest
 	[Fact]
 	public void Only_delivered_cargo_moves_when_clicked()
 	{
-		Play(ToLevel("Delivery 1", "mouse Cars[0]/Cars[0]"));
-		Assert.Equal(new Vector3(0, 0, 0), Cargo("Cars[0]").transform.position);
-		Assert.False(Cargo("Cars[0]").GetComponent<BoxCollider>().isTrigger);
-		Play(ToLevel("Delivery 1", "touch Cars[0] Parkings[0]", "mouse Cars[0]/Cars[0]"));
-		Assert.Equal(new Vector3(0, 1, -4.9f), Cargo("Cars[0]").transform.position);
-		Assert.True(Cargo("Cars[0]").GetComponent<BoxCollider>().isTrigger);
+		Play(ToLevel("Delivery 1", "mouse car0/car0"));
+		Assert.Equal(new Vector3(0, 0, 0), Cargo("car0").transform.position);
+		Assert.False(Cargo("car0").GetComponent<BoxCollider>().isTrigger);
+		Play(ToLevel("Delivery 1", "touch car0 Parkings[0]", "mouse car0/car0"));
+		Assert.Equal(new Vector3(0, 1, -4.9f), Cargo("car0").transform.position);
+		Assert.True(Cargo("car0").GetComponent<BoxCollider>().isTrigger);
 	}
 
 	[Fact]
 	public void Cargo_touching_the_terrain_is_lost_and_releases_the_selected_car()
 	{
 		PlayerPrefs.SetInt("car1", 1);
-		Play("click playbtn", "click nextteam", "click play", "click Delivery 1", "touch Cars[1] Parkings[0]", "touch Cars[1]/Cars[1] Terrain");
-		Assert.False(Obj("Cars[0]").activeSelf);
-		Assert.Equal(RigidbodyConstraints.None, Get<Rigidbody>("Cars[1]").constraints);
+		Play("click playbtn", "click nextteam", "click play", "click Delivery 1", "touch car1 Parkings[0]", "touch car1/car1 Terrain");
+		Assert.False(Obj("car0").activeSelf);
+		Assert.Equal(RigidbodyConstraints.None, Get<Rigidbody>("car1").constraints);
 		Assert.True(Active("Warning"));
 		Assert.Equal("Drop Some Items.", Get<Text>("ItemInfo").text);
-		Assert.Equal(Obj("Cars[1]"), Cargo("Cars[1]"));
+		Assert.Equal(Obj("car1"), Cargo("car1"));
 	}
 
 	[Fact]
 	public void The_warning_hides_itself_after_two_seconds()
 	{
-		Play(ToLevel("Delivery 1", "touch Cars[0]/Cars[0] Terrain", "wait 1.9"));
+		Play(ToLevel("Delivery 1", "touch car0/car0 Terrain", "wait 1.9"));
 		Assert.True(Active("Warning"));
-		Play(ToLevel("Delivery 1", "touch Cars[0]/Cars[0] Terrain", "wait 2"));
+		Play(ToLevel("Delivery 1", "touch car0/car0 Terrain", "wait 2"));
 		Assert.False(Active("Warning"));
 	}
 
 	[Fact]
 	public void A_car_is_owned_by_its_saved_name_and_priced_by_its_name()
 	{
-		PlayerPrefs.SetInt("Cars[0]", 1);
 		isItemPurchased police2 = null, police6 = null, other = null;
-		Play(ToLevel("Delivery 1", (Action)(() =>
+		Play("click playbtn", "click nextteam", "click buy", "click watchVideo", "click play", "click Delivery 1", (Action)(() =>
 		{
 			police2 = new GameObject("Police_2").AddComponent<isItemPurchased>();
 			police6 = new GameObject("Police_6").AddComponent<isItemPurchased>();
 			other = new GameObject("Police_7").AddComponent<isItemPurchased>();
 			police2.price = police6.price = other.price = 500;
-		}), "wait 0.02"));
-		Assert.True(Get<isItemPurchased>("Cars[0]").isItemBuy);
-		Assert.False(Get<isItemPurchased>("Cars[1]").isItemBuy);
+		}), "wait 0.02");
+		Assert.True(Get<isItemPurchased>("car1").isItemBuy);
+		Assert.False(Get<isItemPurchased>("car0").isItemBuy);
 		Assert.Equal(0, police2.price);
 		Assert.Equal(100000, police6.price);
 		Assert.Equal(500, other.price);

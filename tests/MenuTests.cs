@@ -87,10 +87,10 @@ public class CarSelectionTests : GameTest
 		Assert.Contains("carprice \"Free\"", shows[1]);
 		Assert.Contains("carprice \"6000\"", shows[2]);
 		Assert.Contains("buy [button]", shows[2]);
-		Assert.Contains("Cars[1]", shows[2]);
-		Assert.DoesNotContain("Cars[0]", shows[2]);
+		Assert.Contains("car1", shows[2]);
+		Assert.DoesNotContain("car0", shows[2]);
 		Assert.Contains("play [button]", shows[3]);
-		Assert.Contains("Cars[0]", shows[3]);
+		Assert.Contains("car0", shows[3]);
 	}
 
 	[Fact]
@@ -149,7 +149,7 @@ public class CarSelectionTests : GameTest
 		PlayerPrefs.SetInt("car1", 1);
 		string output = Play("click playbtn", "click nextteam", "click play");
 		Assert.Contains("scene LevelSelect", output);
-		Assert.Equal("Cars[1]", PlayerPrefs.GetString("SelectedPlayerCar"));
+		Assert.Equal("car1", PlayerPrefs.GetString("SelectedPlayerCar"));
 		Assert.EndsWith("scene MainMenu\n", Play("click playbtn", "key Escape"));
 	}
 }
