@@ -6,20 +6,24 @@ public class GoodsEnabled : MonoBehaviour
     public float speed;
     public Transform target;
 
-    bool enabled;
+    bool moving;
 
     public GameObject Warning;
     public Text ItemInfo;
     public GameObject cross;
 
-	void Start () {
+	void Awake () {
         // Starts disabled, so OnMouseDown returns early until another script enables this
-        // component.
+        // component. This runs in Awake: a Start put off while GameController keeps this disabled
+        // would run when the delivery enables it, and disable it again.
         gameObject.GetComponent<GoodsEnabled>().enabled = false;
 	}
 
 	void Update () {
-
+        // Once clicked, the item travels on toward its target every frame.
+        if (moving) {
+            transform.position = Vector3.MoveTowards(transform.position, target.position, Time.deltaTime * speed);
+        }
 	}
 
     void OnMouseDown() {
@@ -27,6 +31,7 @@ public class GoodsEnabled : MonoBehaviour
             return;
         }
         gameObject.GetComponent<BoxCollider>().isTrigger = true;
+        moving = true;
         transform.position = Vector3.MoveTowards(transform.position, target.position, Time.deltaTime * speed);
     }
 

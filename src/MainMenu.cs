@@ -66,7 +66,7 @@ public class MainMenu : MonoBehaviour {
         // shows the exit prompt.
         if (Input.GetKey(KeyCode.Escape))
         {
-            if (Input.GetKeyUp(KeyCode.Escape))
+            if (Input.GetKeyDown(KeyCode.Escape))
             {
                 exit();
             }

@@ -206,12 +206,15 @@ void Start()
 	}
 
      /// <summary>
-     /// Time stops 0.25 s after the pause popup opens.
+     /// Time stops 0.25 s after the pause popup opens, unless it was closed by then.
      /// </summary>
      IEnumerator PausewaitAnimation()
     { 
         yield return new WaitForSeconds(0.25f);
-        Time.timeScale = 0;
+        if (pause.activeSelf)
+        {
+            Time.timeScale = 0;
+        }
     }
 
 

@@ -8,9 +8,9 @@ public class bl_RandomBot : MonoBehaviour {
 
     void FixedUpdate()
     {
-        // A new destination is chosen only once the current path is gone, so the bot keeps
-        // roaming.
-        if (Agent.hasPath == false)
+        // A new destination is chosen only once the current path is gone (and none is still being
+        // computed), so the bot keeps roaming.
+        if (Agent.pathPending == false && Agent.hasPath == false)
         {
              RandomBot();
         }

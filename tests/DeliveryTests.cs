@@ -57,13 +57,13 @@ public class DeliveryTests : GameTest
 	}
 
 	[Fact]
-	public void Only_delivered_cargo_moves_when_clicked()
+	public void Only_delivered_cargo_moves_when_clicked_and_travels_to_its_target()
 	{
-		Play(ToLevel("Delivery 1", "mouse car0/car0"));
+		Play(ToLevel("Delivery 1", "mouse car0/car0", "wait 1"));
 		Assert.Equal(new Vector3(0, 0, 0), Cargo("car0").transform.position);
 		Assert.False(Cargo("car0").GetComponent<BoxCollider>().isTrigger);
-		Play(ToLevel("Delivery 1", "touch car0 Parkings[0]", "mouse car0/car0"));
-		Assert.Equal(new Vector3(0, 1, -4.9f), Cargo("car0").transform.position);
+		Play(ToLevel("Delivery 1", "touch car0 Parkings[0]", "mouse car0/car0", "wait 3"));
+		Assert.Equal(Obj("target").transform.position, Cargo("car0").transform.position);
 		Assert.True(Cargo("car0").GetComponent<BoxCollider>().isTrigger);
 	}
 

@@ -118,6 +118,8 @@ namespace UnityEngine
 		public float speed = 3.5f;
 
 		public bool hasPath { get; private set; }
+		// Paths are computed at once, so none is ever pending.
+		public bool pathPending { get { return false; } }
 		public Vector3 destination { get; private set; }
 
 		public bool SetDestination(Vector3 target)
