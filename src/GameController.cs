@@ -160,8 +160,8 @@ public class GameController : MonoBehaviour
             // Freeze before CheckGoods, which releases the vehicle again when the goods are wrong.
             rb.constraints = RigidbodyConstraints.FreezeAll;
             CheckGoods();
-            GameObject f = GameObject.Find("Item[Button](Clone)");
-            f.SetActive(false);
+            GameObject foundObj = GameObject.Find("Item[Button](Clone)");
+            foundObj.SetActive(false);
             col.gameObject.SetActive(false);
             // CheckGoods has already advanced Active; this wraps it. Example: with 12 parkings, 11
             // becomes 12, then 0.

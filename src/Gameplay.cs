@@ -57,7 +57,7 @@ public class Gameplay : MonoBehaviour
 	public int lastcam2;
 
 	public GameObject[] civilians;
-	private Popwindows obj;
+	private Popwindows popwindows;
 
 	/// <summary>
 	/// Hides every scene object first, then applies the per-level setup. caranimals, animals,
@@ -107,9 +107,9 @@ public class Gameplay : MonoBehaviour
 	        civilians[h].SetActive(false);
 		}
 
-		// Needed for the fail window on an Enemy hit. If no Popwindows is in the scene, obj stays
-		// null.
-		obj = FindObjectOfType(typeof(Popwindows)) as Popwindows; 
+		// Needed for the fail window on an Enemy hit. If no Popwindows is in the scene, popwindows
+		// stays null.
+		popwindows = FindObjectOfType(typeof(Popwindows)) as Popwindows; 
 		
 		// Each level sets a spawn point, a heading, the stop count q and the object indices. The
 		// ifs are independent, and an argument that matches none leaves the truck in place with q
@@ -1034,7 +1034,7 @@ public class Gameplay : MonoBehaviour
 		     // also stop, since they use scaled time.
 		     truck.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 			
-			 obj.fail.SetActive(true);
+			 popwindows.fail.SetActive(true);
 			 Time.timeScale = 0;
 		}
 		

@@ -45,7 +45,7 @@ public Button	pausebtn;
 public float	myTimer = 330;
 
 	GameObject player;
-	Gameplay 		src;
+	Gameplay 		gameplay;
 
 /// <summary>
 /// Duplicates return before finding Gameplay and the player, so only the first instance is set up.
@@ -60,7 +60,7 @@ void Start()
 
 		Time.timeScale = 1;
 
-		src = FindObjectOfType(typeof(Gameplay)) as Gameplay;
+		gameplay = FindObjectOfType(typeof(Gameplay)) as Gameplay;
 		player              =   GameObject.FindGameObjectWithTag("Player");
 
 		totalscore = PlayerPrefs.GetInt("TOTAL SCORE:");
@@ -77,7 +77,7 @@ void Start()
 		
 
 		// A negative q on Gameplay marks the level as won.
-		if(src.q < 0) {
+		if(gameplay.q < 0) {
 			level_up = true;
 		}
 
@@ -106,7 +106,7 @@ void Start()
 		
 		if(level_up){
 			// Setting q back to 5 stops the win branch from firing again on the next frame.
-			src.q = 5;
+			gameplay.q = 5;
 			pausebtn.interactable = false;
 			StartCoroutine(wait());
 			player.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;

@@ -15,7 +15,7 @@ public class inappurchase : MonoBehaviour {
 
 	/// <summary>
 	/// Static, so it outlives this object, and Start sets it back to 0 each time the screen loads.
-	/// It is kept equal to p as the selected car index.
+	/// It is kept equal to current as the selected car index.
 	/// </summary>
 	public static int count=0;
 
@@ -46,8 +46,8 @@ public class inappurchase : MonoBehaviour {
 	private AudioClip defaultClip;
 
 	int scorecount;
-	int p;
-	int q;
+	int current;
+	int previous;
 
 
 	void Start()
@@ -73,8 +73,8 @@ public class inappurchase : MonoBehaviour {
 		score.text = scorecount.ToString ();
 
 
-		// Only Cars[0] and Cars[1] are hidden here, and p never goes above 1, so any extra entries
-		// are never shown.
+		// Only Cars[0] and Cars[1] are hidden here, and current never goes above 1, so any extra
+		// entries are never shown.
 		for (int i = 0; i <= 1; i++) {
 			Cars [i].SetActive (false);
 		}
@@ -116,14 +116,14 @@ public class inappurchase : MonoBehaviour {
 	{
 		Play_ButtonClickSound ();
 
-		// Lets p go from 0 to 1 only. At 1 the call does nothing but log, which keeps Cars[p]
-		// within the first two entries.
-		if (p < 1 || p == 0) {
+		// Lets current go from 0 to 1 only. At 1 the call does nothing but log, which keeps
+		// Cars[current] within the first two entries.
+		if (current < 1 || current == 0) {
 
-			p++;
-			// q is the car that was showing before, so it can be hidden after the new one is
-			// shown.
-			q = p - 1;
+			current++;
+			// previous is the car that was showing before, so it can be hidden after the new one
+			// is shown.
+			previous = current - 1;
 
 			count++;
 
@@ -147,8 +147,8 @@ public class inappurchase : MonoBehaviour {
 				play.gameObject.SetActive (true);
 			}
 			
-			Cars [p].SetActive (true);
-			Cars [q].SetActive (false);
+			Cars [current].SetActive (true);
+			Cars [previous].SetActive (false);
 		} 
 		else 
 		{
@@ -161,11 +161,11 @@ public class inappurchase : MonoBehaviour {
 	{
 		Play_ButtonClickSound ();
 
-		if (p > 0) {
+		if (current > 0) {
 
 			
-			p--;
-			q = p + 1;
+			current--;
+			previous = current + 1;
 
 			count--;
 			Debug.Log (count);
@@ -195,8 +195,8 @@ public class inappurchase : MonoBehaviour {
 				play.gameObject.SetActive (true);
 			}
 			
-			Cars [p].SetActive (true);
-			Cars [q].SetActive (false);
+			Cars [current].SetActive (true);
+			Cars [previous].SetActive (false);
 		} 
 	}
 
@@ -353,7 +353,7 @@ public class inappurchase : MonoBehaviour {
 
 	public void ShowAd(string zone = "rewardedVideoZone") {
 		ShowOptions options = new ShowOptions();
-		options.resultCallback = AdCallbackhanler;
+		options.resultCallback = AdCallbackHandler;
 		
 		// If no ad is ready nothing is shown and no callback runs, so the not-enough screen stays
 		// open until OK is pressed.
@@ -368,7 +368,7 @@ public class inappurchase : MonoBehaviour {
 	/// A finished ad unlocks the selected car. A skipped or failed ad goes to ifVideoNotWatched,
 	/// which shows the buy button again.
 	/// </summary>
-	void AdCallbackhanler(ShowResult result) {
+	void AdCallbackHandler(ShowResult result) {
 		switch (result) {
 		case ShowResult.Finished:
 			// Reward the user for watching the ad to completion.
