@@ -16,7 +16,7 @@ public class GoodsEnabled : MonoBehaviour
         // Starts disabled, so OnMouseDown returns early until another script enables this
         // component. This runs in Awake: a Start put off while GameController keeps this disabled
         // would run when the delivery enables it, and disable it again.
-        gameObject.GetComponent<GoodsEnabled>().enabled = false;
+        enabled = false;
 	}
 
 	void Update () {
@@ -27,7 +27,7 @@ public class GoodsEnabled : MonoBehaviour
 	}
 
     void OnMouseDown() {
-        if (!gameObject.GetComponent<GoodsEnabled>().isActiveAndEnabled) {
+        if (!isActiveAndEnabled) {
             return;
         }
         gameObject.GetComponent<BoxCollider>().isTrigger = true;

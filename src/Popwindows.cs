@@ -84,7 +84,6 @@ void Start()
 		failScore.text = PlayerPrefs.GetInt("TOTAL SCORE:").ToString();
 		TotalScore.text = PlayerPrefs.GetInt("TOTAL SCORE:").ToString();
 	
-		string GetValue = MadLevel.arguments;
 
 		// Empties a full bar after 330 seconds of scaled time, the same as the default countdown.
 		Health.fillAmount -= (Time.deltaTime / 330f);
@@ -117,7 +116,6 @@ void Start()
 		if (!gameEnd){
 			if(myTimer > 0){
 				myTimer -= Time.deltaTime;
-				int time = Mathf.FloorToInt(myTimer);
 			}
 			else if (myTimer < 0){
 				myTimer = 0;

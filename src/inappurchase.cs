@@ -59,7 +59,6 @@ public class inappurchase : MonoBehaviour {
 		audio = GetComponent<AudioSource> ();
 		audio.volume = 1.0F;
 		defaultClip = audio.clip;
-		buy = buy.GetComponent<Button> ();
 
 		// GetInt returns 0 for a key that was never saved, so a new player starts with 0 points
 		// and no cars unlocked.

@@ -103,24 +103,20 @@ namespace UnityEngine
 
 	public enum KeyCode { Escape, H }
 
-	// A key the host presses is down and held for that frame and up (no longer held) in the next, as in the engine.
+	// A key the host presses is down and held for that frame only, as in the engine.
 	public static class Input
 	{
 		internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
-		static readonly HashSet<KeyCode> released = new HashSet<KeyCode>();
 		internal static bool fire;
 
 		public static Vector3 mousePosition { get; internal set; }
 
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return released.Contains(key); }
 		public static bool GetButtonDown(string button) { return fire && button == "Fire1"; }
 
 		internal static void EndFrame()
 		{
-			released.Clear();
-			released.UnionWith(keys);
 			keys.Clear();
 			fire = false;
 		}
@@ -151,11 +147,6 @@ namespace UnityEngine
 				}
 			}
 		}
-	}
-
-	public static class Mathf
-	{
-		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 	}
 
 	public class SerializeField : Attribute { }
